@@ -26,6 +26,7 @@ namespace winmo_hyves
 	{
         public static string ConsumerAdminKey = "YOUR_CONSUMER_KEY";
         public static string ConsumerAdminSecret ="YOUR_CONSUMER_SECRET";
+        public static string ConfigPassphrase = "YOUR_CONFIG_PASSPHRASE";
         public static string assembly;
         public static string currentFolderPath;
         public static string Access_Token = null;
@@ -294,6 +295,7 @@ namespace winmo_hyves
             this.textBox3.Name = "textBox3";
             this.textBox3.Size = new System.Drawing.Size(388, 116);
             this.textBox3.TabIndex = 1;
+            this.textBox3.GotFocus += new System.EventHandler(this.textBox3_GotFocus);
             // 
             // textBox2
             // 
@@ -302,6 +304,7 @@ namespace winmo_hyves
             this.textBox2.Name = "textBox2";
             this.textBox2.Size = new System.Drawing.Size(388, 39);
             this.textBox2.TabIndex = 0;
+            this.textBox2.GotFocus += new System.EventHandler(this.textBox2_GotFocus);
             // 
             // pictureBox3
             // 
@@ -352,6 +355,8 @@ namespace winmo_hyves
             this.Name = "Main";
             this.Text = "WinMo Hyves";
             this.Load += new System.EventHandler(this.Main_Load);
+            this.Closed += new System.EventHandler(this.Main_Closed);
+            this.Closing += new System.ComponentModel.CancelEventHandler(this.Main_Closing);
             this.panel3.ResumeLayout(false);
             this.panel2.ResumeLayout(false);
             this.ResumeLayout(false);
@@ -373,7 +378,7 @@ namespace winmo_hyves
             this.contextMenu1.MenuItems.Add(mnuAlbums);
 
             assembly = Assembly.GetExecutingAssembly().GetName().CodeBase;
-            currentFolderPath = Path.GetDirectoryName(assembly);
+            currentFolderPath = Path.GetDirectoryName(new Uri(assembly).LocalPath);
             panel3.Visible = false;
             panel2.Visible = false;
             timer1.Enabled = true;
@@ -407,7 +412,7 @@ namespace winmo_hyves
 
         #region GenerateMainItems
 
-        private System.IO.Stream uncompressResponse(System.Net.HttpWebResponse webResponse)
+        private static System.IO.Stream uncompressResponse(System.Net.HttpWebResponse webResponse)
         {
             System.IO.Stream responseStream = webResponse.GetResponseStream();
             if (webResponse.ContentEncoding.ToLower().Contains("gzip"))
@@ -423,7 +428,7 @@ namespace winmo_hyves
             return responseStream;
         }
 
-        private string ExtractFormAction(string s)
+        public static string ExtractFormAction(string s)
         {
             string startToken = "action=\"";
             int startTokenPos = s.IndexOf(startToken);
@@ -615,7 +620,7 @@ namespace winmo_hyves
             return s.Substring(startUrlPos, endUrlPos - startUrlPos);
         }
 
-        private string UrlEncode(string s)
+        public static string UrlEncode(string s)
         {
             s = s.Replace("%", "%25");
             s = s.Replace("&", "%26");
@@ -707,6 +712,60 @@ namespace winmo_hyves
             return UTF8.GetString(Results, 0, Results.Length);
         }
 
+        // The counterpart of DecryptString: what Login writes into config.xml.
+        public static string EncryptString(string Message, string Passphrase)
+        {
+            System.Text.UTF8Encoding UTF8 = new System.Text.UTF8Encoding();
+            MD5CryptoServiceProvider HashProvider = new MD5CryptoServiceProvider();
+            TripleDESCryptoServiceProvider TDESAlgorithm = new TripleDESCryptoServiceProvider();
+            TDESAlgorithm.Key = HashProvider.ComputeHash(UTF8.GetBytes(Passphrase));
+            TDESAlgorithm.Mode = CipherMode.ECB;
+            TDESAlgorithm.Padding = PaddingMode.PKCS7;
+            byte[] DataToEncrypt = UTF8.GetBytes(Message);
+            try
+            {
+                ICryptoTransform Encryptor = TDESAlgorithm.CreateEncryptor();
+                return Convert.ToBase64String(Encryptor.TransformFinalBlock(DataToEncrypt, 0, DataToEncrypt.Length));
+            }
+            finally
+            {
+                TDESAlgorithm.Clear();
+                HashProvider.Clear();
+            }
+        }
+
+        // Signs the call in oAuthSettings (ha_method, its parameters and oauth_token if any) the way
+        // the lists above sign theirs, with tokenSecret, and returns the API's answer.
+        public static XmlDocument CallApi(List<string> oAuthSettings, string tokenSecret)
+        {
+            TimeSpan span = (DateTime.UtcNow - new DateTime(1970, 1, 1, 0, 0, 0, 0));
+            oAuthSettings.Add("oauth_consumer_key=" + UrlEncode(ConsumerAdminKey));
+            oAuthSettings.Add("oauth_timestamp=" + UrlEncode(Convert.ToInt64(span.TotalSeconds).ToString()));
+            oAuthSettings.Add("ha_version=2.0");
+            oAuthSettings.Add("oauth_signature_method=HMAC-SHA1");
+            oAuthSettings.Add("ha_format=xml");
+            oAuthSettings.Add("ha_fancylayout=false");
+            oAuthSettings.Add("oauth_nonce=" + UrlEncode(new Random().Next(123400, 9999999).ToString()));
+
+            String baseURL = "http://data.hyves-api.nl/";
+            oAuthSettings.Sort();
+            String signature_base_string = "GET&" + UrlEncode(baseURL) + "&" + UrlEncode(String.Join("&", oAuthSettings.ToArray()));
+
+            OpenNETCF.Security.Cryptography.HMACSHA1 hmacsha1 = new OpenNETCF.Security.Cryptography.HMACSHA1();
+            hmacsha1.Key = System.Text.Encoding.UTF8.GetBytes(ConsumerAdminSecret + "&" + UrlEncode(tokenSecret));
+            String oauth_signature = System.Convert.ToBase64String(hmacsha1.ComputeHash(System.Text.Encoding.UTF8.GetBytes(signature_base_string)));
+            oAuthSettings.Add("oauth_signature=" + UrlEncode(oauth_signature));
+
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(baseURL + "?" + String.Join("&", oAuthSettings.ToArray()));
+            request.Method = "GET";
+            XmlDocument document = new XmlDocument();
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            {
+                document.Load(uncompressResponse(response));
+            }
+            return document;
+        }
+
         public static Image improveImage(Image avatar)
         {
             Image thumb_image= new Bitmap(avatar.Width,avatar.Height);
@@ -772,7 +831,7 @@ namespace winmo_hyves
 
                 String encrypted_token = doc.SelectSingleNode("/config/userinfo/token").InnerText;
                 String encrypted_token_scr = doc.SelectSingleNode("/config/userinfo/token_secret").InnerText;
-                String Passphrase = "YOUR_CONFIG_PASSPHRASE";
+                String Passphrase = ConfigPassphrase;
                 userid = doc.SelectSingleNode("/config/userinfo/userid").InnerText; ;
                 Access_Token = DecryptString(encrypted_token, Passphrase);
                 Access_Token_Secret = DecryptString(encrypted_token_scr, Passphrase);
@@ -1908,7 +1967,7 @@ namespace winmo_hyves
         #endregion
 
         #region Profile
-        private Image getImage(string imageUrl)
+        public static Image getImage(string imageUrl)
         {
             System.Net.HttpWebRequest webRequest = System.Net.WebRequest.Create(imageUrl) as HttpWebRequest;
             webRequest.Accept = "*/*";
@@ -2003,93 +2062,7 @@ namespace winmo_hyves
                 mainScreenInfo.LoadXml(ResponseString);
 
                 XmlElement root = mainScreenInfo.DocumentElement;
-                XmlNode nodeList = root.SelectSingleNode("user");
-                XmlNodeList whitespaces = root.GetElementsByTagName("whitespace");
-
-                String username = nodeList.ChildNodes.Item(3).InnerText;
-                String profilePicture = nodeList.ChildNodes.Item(9).InnerText;
-                String myMind = nodeList.ChildNodes.Item(18).InnerText;
-                String transparantPicture = nodeList.ChildNodes.Item(20).ChildNodes.Item(12).ChildNodes.Item(2).InnerText;
-                String cityname = nodeList.ChildNodes.Item(25).InnerText;
-                String usertypes = nodeList.ChildNodes.Item(29).InnerText;
-                String countryname = nodeList.ChildNodes.Item(24).InnerText;
-                String birthdayyear = nodeList.ChildNodes.Item(8).ChildNodes.Item(2).InnerText;
-                String birthdaymonth = nodeList.ChildNodes.Item(8).ChildNodes.Item(1).InnerText;
-                String birthdayday = nodeList.ChildNodes.Item(8).ChildNodes.Item(0).InnerText;
-                String createdateDateTimeString = nodeList.ChildNodes.Item(15).InnerText;
-                System.DateTime asDateTime;
-                DateTime dt = new System.DateTime(1970, 1, 1);
-                asDateTime = dt.AddSeconds(double.Parse(createdateDateTimeString));
-
-                createdateDateTimeString = "Hyver sinds: " + asDateTime.Day.ToString() + "-" + asDateTime.Month.ToString() + "-" + asDateTime.Year.ToString();
-
-                String aboutme = nodeList.ChildNodes.Item(19).InnerText;
-
-                SensePanelItem userpic = new SensePanelItem();
-                userpic.PrimaryText = username + " (" + profilePicture + ")";
-
-                userpic.Thumbnail = improveImage(getImage(transparantPicture));
-                userpic.ButtonAnimation = false;
-                userpic.SecondaryText = createdateDateTimeString;
-                userpic.Height = 135;
-
-                profile_page.Children.Add(userpic);
-
-                profile_page.Children.Add(new SensePanelDividerItem("Divider4", "Land"));
-                SensePanelItem landnaam = new SensePanelItem();
-                landnaam.PrimaryText = myMind;
-                landnaam.ButtonAnimation = false;
-                profile_page.Children.Add(landnaam);
-
-                if (aboutme != "")
-                {
-                    SensePanelItem steden = new SensePanelItem();
-                    steden.PrimaryText = aboutme;
-                    steden.ButtonAnimation = false;
-                    profile_page.Children.Add(new SensePanelDividerItem("Divider3", "Stad"));
-                    profile_page.Children.Add(steden);
-                }
-                profile_page.Children.Add(new SensePanelDividerItem("Divider3", "Views"));
-
-                SensePanelItem viewsitem = new SensePanelItem();
-                viewsitem.PrimaryText = usertypes + "x bekeken.";
-                viewsitem.ButtonAnimation = false;
-                profile_page.Children.Add(viewsitem);
-
-                if (birthdayyear != "")
-                {
-                    profile_page.Children.Add(new SensePanelDividerItem("Divider3", "Verjaardag"));
-                    SensePanelItem birthdayitem = new SensePanelItem();
-                    birthdayitem.PrimaryText = birthdayyear + "-" + birthdaymonth + "-" + birthdayday;
-                    birthdayitem.ButtonAnimation = false;
-                    profile_page.Children.Add(birthdayitem);
-                }
-                String whiteIdText = "";
-                String whiteText = "";
-               
-
-                profile_page.Children.Add(new SensePanelDividerItem("Divider3", "Whitespaces"));
-                foreach (XmlNode node in whitespaces)
-                {
-                    whiteIdText = node.ChildNodes.Item(0).InnerText;
-                    whiteText = node.ChildNodes.Item(1).InnerText;
-
-                    SensePanelItem whitespaces1 = new SensePanelItem();
-                    whitespaces1.PrimaryText = whiteIdText;
-                    whitespaces1.PrimaryTextLineHeight = SenseFont.PanelTextLineHeight.ForceItemHeight;
-                    whitespaces1.PrimaryTextAlignment = SenseFont.PanelTextAlignment.Center;
-                    whitespaces1.ButtonAnimation = true;
-                    whitespaces1.SecondaryText = whiteText;
-                    whitespaces1.SecondaryTextAlignment = SenseFont.PanelTextAlignment.Center;
-
-                    int height = whiteText.Length / 35;
-                    if (height >= 1)
-                    {
-                        whitespaces1.Height += height * 16;
-                    }
-                    profile_page.Children.Add(whitespaces1);
-                    System.Windows.Forms.Application.DoEvents();
-                }
+                showUserInfo(root, profile_page);
                
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 System.Windows.Forms.Application.DoEvents();
@@ -2102,6 +2075,98 @@ namespace winmo_hyves
 
             }
 
+        }
+
+        // Shows a user's profile (the user element in root) in the children of profile_page.
+        public static void showUserInfo(XmlElement root, SensePanelMoreItem profile_page)
+        {
+            XmlNode nodeList = root.SelectSingleNode("user");
+            XmlNodeList whitespaces = root.GetElementsByTagName("whitespace");
+
+            String username = nodeList.ChildNodes.Item(3).InnerText;
+            String profilePicture = nodeList.ChildNodes.Item(9).InnerText;
+            String myMind = nodeList.ChildNodes.Item(18).InnerText;
+            String transparantPicture = nodeList.ChildNodes.Item(20).ChildNodes.Item(12).ChildNodes.Item(2).InnerText;
+            String cityname = nodeList.ChildNodes.Item(25).InnerText;
+            String usertypes = nodeList.ChildNodes.Item(29).InnerText;
+            String countryname = nodeList.ChildNodes.Item(24).InnerText;
+            String birthdayyear = nodeList.ChildNodes.Item(8).ChildNodes.Item(2).InnerText;
+            String birthdaymonth = nodeList.ChildNodes.Item(8).ChildNodes.Item(1).InnerText;
+            String birthdayday = nodeList.ChildNodes.Item(8).ChildNodes.Item(0).InnerText;
+            String createdateDateTimeString = nodeList.ChildNodes.Item(15).InnerText;
+            System.DateTime asDateTime;
+            DateTime dt = new System.DateTime(1970, 1, 1);
+            asDateTime = dt.AddSeconds(double.Parse(createdateDateTimeString));
+
+            createdateDateTimeString = "Hyver sinds: " + asDateTime.Day.ToString() + "-" + asDateTime.Month.ToString() + "-" + asDateTime.Year.ToString();
+
+            String aboutme = nodeList.ChildNodes.Item(19).InnerText;
+
+            SensePanelItem userpic = new SensePanelItem();
+            userpic.PrimaryText = username + " (" + profilePicture + ")";
+
+            userpic.Thumbnail = improveImage(getImage(transparantPicture));
+            userpic.ButtonAnimation = false;
+            userpic.SecondaryText = createdateDateTimeString;
+            userpic.Height = 135;
+
+            profile_page.Children.Add(userpic);
+
+            profile_page.Children.Add(new SensePanelDividerItem("Divider4", "Land"));
+            SensePanelItem landnaam = new SensePanelItem();
+            landnaam.PrimaryText = myMind;
+            landnaam.ButtonAnimation = false;
+            profile_page.Children.Add(landnaam);
+
+            if (aboutme != "")
+            {
+                SensePanelItem steden = new SensePanelItem();
+                steden.PrimaryText = aboutme;
+                steden.ButtonAnimation = false;
+                profile_page.Children.Add(new SensePanelDividerItem("Divider3", "Stad"));
+                profile_page.Children.Add(steden);
+            }
+            profile_page.Children.Add(new SensePanelDividerItem("Divider3", "Views"));
+
+            SensePanelItem viewsitem = new SensePanelItem();
+            viewsitem.PrimaryText = usertypes + "x bekeken.";
+            viewsitem.ButtonAnimation = false;
+            profile_page.Children.Add(viewsitem);
+
+            if (birthdayyear != "")
+            {
+                profile_page.Children.Add(new SensePanelDividerItem("Divider3", "Verjaardag"));
+                SensePanelItem birthdayitem = new SensePanelItem();
+                birthdayitem.PrimaryText = birthdayyear + "-" + birthdaymonth + "-" + birthdayday;
+                birthdayitem.ButtonAnimation = false;
+                profile_page.Children.Add(birthdayitem);
+            }
+            String whiteIdText = "";
+            String whiteText = "";
+           
+
+            profile_page.Children.Add(new SensePanelDividerItem("Divider3", "Whitespaces"));
+            foreach (XmlNode node in whitespaces)
+            {
+                whiteIdText = node.ChildNodes.Item(0).InnerText;
+                whiteText = node.ChildNodes.Item(1).InnerText;
+
+                SensePanelItem whitespaces1 = new SensePanelItem();
+                whitespaces1.PrimaryText = whiteIdText;
+                whitespaces1.PrimaryTextLineHeight = SenseFont.PanelTextLineHeight.ForceItemHeight;
+                whitespaces1.PrimaryTextAlignment = SenseFont.PanelTextAlignment.Center;
+                whitespaces1.ButtonAnimation = true;
+                whitespaces1.SecondaryText = whiteText;
+                whitespaces1.SecondaryTextAlignment = SenseFont.PanelTextAlignment.Center;
+
+                int height = whiteText.Length / 35;
+                if (height >= 1)
+                {
+                    whitespaces1.Height += height * 16;
+                }
+                profile_page.Children.Add(whitespaces1);
+                System.Windows.Forms.Application.DoEvents();
+            }
         }
         #endregion
 
