@@ -16,15 +16,9 @@ namespace winmo_hyves.Tests
             return friends;
         }
 
-        // Taps the first friend and chooses an item of the menu that the tap opens.
         private void Choose(Form2 friends, int menuItem)
         {
-            ContextMenu menu = Field<ContextMenu>(friends, "contextMenu1");
-            int popups = 0;
-            Ui(() => { menu.Popup += delegate { popups++; }; return 0; });
-            Tap(List(friends), Item(friends, "Anouk Peeters"));
-            WaitFor("the menu", () => popups > 0 ? menu : null);
-            Post(() => menu.MenuItems[menuItem].PerformClick());
+            TapAndChoose(friends, Item(friends, "Anouk Peeters"), menuItem);
         }
 
         [Test]
@@ -58,6 +52,19 @@ namespace winmo_hyves.Tests
             Choose(friends, 1);
             Albums albums = WaitFor("the albums", () => Find<Albums>());
             Assert.AreEqual(new[] { "Zomer 2010|2 images" }, WaitFor("the friend's albums", () => Ui(() => Shown(List(albums)).Count > 0 ? Texts(Shown(List(albums))) : null)));
+        }
+
+        [Test]
+        public void ProfileAndAlbumsShowACodeWhenTheApiFails()
+        {
+            Form2 friends = OpenFriends();
+            api.Stop();
+            Choose(friends, 0);
+            StringAssert.EndsWith("(Code:P2)", CloseMessage(WaitFor("the profile", () => Find<Profile>())));
+            Post(() => Find<Profile>().Close());
+            WaitFor("the friends window", () => Ui(() => friends.Enabled ? friends : null));
+            Choose(friends, 1);
+            StringAssert.EndsWith("(Code:A2)", CloseMessage(WaitFor("the albums", () => Find<Albums>())));
         }
     }
 }

@@ -1,5 +1,6 @@
 // Runs the program as Program starts it, on its own UI thread, against an in-process
-// Hyves API stand-in that the program reaches through the proxy setting.
+// Hyves API stand-in that the program reaches through the proxy setting. tests/run.sh runs
+// each test in a process of its own, which ends that run of the program.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -34,17 +35,8 @@ namespace winmo_hyves.Tests
         }
 
         [TearDown]
-        public void StopAll()
+        public void StopApi()
         {
-            // The windows close from the top down, each leaving the modal loop that showed it.
-            for (Form top; main != null && (top = FindForm(form => form != main && form.Enabled)) != null; )
-            {
-                Post(() => top.Close());
-                WaitFor("the window to close", () => Ui(() => top.Visible ? null : top));
-            }
-            if (main != null)
-                Ui(delegate { Application.Exit(); return 0; });
-            main = null;
             api.Stop();
             File.Delete(Config);
         }
@@ -58,10 +50,10 @@ namespace winmo_hyves.Tests
 
         protected Main StartProgram()
         {
-            Thread thread = new Thread(delegate() { typeof(Main).Assembly.EntryPoint.Invoke(null, null); });
-            thread.SetApartmentState(ApartmentState.STA);
-            thread.IsBackground = true;
-            thread.Start();
+            Thread ui = new Thread(delegate() { typeof(Main).Assembly.EntryPoint.Invoke(null, null); });
+            ui.SetApartmentState(ApartmentState.STA);
+            ui.IsBackground = true;
+            ui.Start();
             main = WaitFor("the main window", delegate { return Find<Main>(); });
             return main;
         }
@@ -145,6 +137,21 @@ namespace winmo_hyves.Tests
                 MouseEventArgs at = new MouseEventArgs(MouseButtons.Left, 1, 10, y + item.Height / 2, 0);
                 typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { at });
                 typeof(Control).GetMethod("OnMouseUp", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { at });
+            });
+        }
+
+        // Taps the item, waits for the menu that the tap opens and chooses an item of it as a user does.
+        protected void TapAndChoose(Form form, SensePanelItem item, int menuItem)
+        {
+            ContextMenu menu = Field<ContextMenu>(form, "contextMenu1");
+            int popups = 0;
+            Ui(() => { menu.Popup += delegate { popups++; }; return 0; });
+            Tap(List(form), item);
+            WaitFor("the menu", () => popups > 0 ? menu : null);
+            Post(delegate
+            {
+                object tracker = typeof(Menu).GetProperty("Tracker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(menu, null);
+                tracker.GetType().GetMethod("ExecFocusedItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(tracker, new object[] { menu, menu.MenuItems[menuItem] });
             });
         }
 

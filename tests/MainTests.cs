@@ -22,17 +22,11 @@ namespace winmo_hyves.Tests
             List<SenseListControl.ISenseListItem> pings = Open("Pings");
             Assert.AreEqual(new[] { "Sanne|Hoi Jan! Zin in het weekend?", "Klaas|Ping!" }, Texts(pings));
 
-            ContextMenu menu = Field<ContextMenu>(main, "contextMenu1");
-            int popups = 0;
-            Ui(() => { menu.Popup += delegate { popups++; }; return 0; });
             SensePanelItem sanne = Item(main, "Sanne");
-            Tap(List(main), sanne);
-            WaitFor("the sender's picture", () => Ui(() => sanne.Thumbnail));
-            WaitFor("the menu", () => popups > 0 ? menu : null);
-            Post(() => menu.MenuItems[0].PerformClick());
+            TapAndChoose(main, sanne, 0);
+            Assert.IsNotNull(Ui(() => sanne.Thumbnail));
             Profile profile = WaitFor("the profile", () => Find<Profile>());
             WaitFor("the sender's name", () => Item(profile, "Sanne (24)"));
-            Post(() => profile.Close());
         }
 
         [Test]

@@ -49,5 +49,27 @@ namespace winmo_hyves.Tests
             Assert.AreEqual("Mijn foto", media[1]["title"].InnerText);
             CollectionAssert.AreEqual(File.ReadAllBytes(file), new WebClient().DownloadData(media[1]["image"]["src"].InnerText));
         }
+
+        [Test]
+        public void MediaAndUploadShowACodeWhenTheApiFails()
+        {
+            StartLoggedIn();
+            Open("My Albums");
+            api.Stop();
+            Tap(List(main), Item(main, "Vakantie Texel"));
+            StringAssert.EndsWith("(Code:M1)", CloseMessage(WaitFor("the album", () => Find<Media>())));
+            Post(() => Find<Media>().Close());
+            WaitFor("the main window", () => Ui(() => main.Enabled ? main : null));
+            Ui(() => { Field<MenuItem>(main, "menuItem1").PerformClick(); return 0; });
+            Tap(List(main), Item(main, "Upload image"));
+            Uploader uploader = WaitFor("the upload window", () => Find<Uploader>());
+            Post(() =>
+            {
+                Field<TextBox>(uploader, "textBox1").Text = typeof(Main).Assembly.Location;
+                Field<TextBox>(uploader, "textBox2").Text = "Mijn foto";
+                Field<Button>(uploader, "manilaButton2").PerformClick();
+            });
+            StringAssert.EndsWith("(Code:U1)", CloseMessage(uploader));
+        }
     }
 }

@@ -104,7 +104,7 @@ namespace HyvesApi
                         body = Picture(Path.GetFileNameWithoutExtension(path));
                     }
                     else if (path == "/upload")
-                        {
+                    {
                         MemoryStream picture = new MemoryStream();
                         request.InputStream.CopyTo(picture);
                         body = Upload(Parse(query), picture.ToArray());
@@ -122,6 +122,7 @@ namespace HyvesApi
             {
                 ApiError error = e as ApiError ?? new ApiError(500, 9, e.Message);
                 context.Response.StatusCode = error.Status;
+                type = "text/xml; charset=utf-8";
                 body = Encoding.UTF8.GetBytes("<error_result><error_code>" + error.Code + "</error_code><error_message>"
                     + System.Security.SecurityElement.Escape(error.Message) + "</error_message></error_result>");
             }
