@@ -25,7 +25,7 @@ for test in $(cat tests/bin/tests.txt); do
         echo "passed: $test"
     else
         cat tests/bin/test.log
-        echo "FAILED: $test"
+        echo; echo "FAILED: $test"
         failed=1
     fi
 done
