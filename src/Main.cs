@@ -445,6 +445,8 @@ namespace winmo_hyves
             if (startTokenPos >= 0)
             {
                 int endTokenPos = s.IndexOf(endToken, startTokenPos);
+                if (endTokenPos < 0)
+                    return s;
                 return s.Remove(startTokenPos, endTokenPos + endToken.Length - startTokenPos);
             }
             else
@@ -461,6 +463,8 @@ namespace winmo_hyves
             if (startTokenPos >= 0)
             {
                 int endTokenPos = s.IndexOf(endToken, startTokenPos);
+                if (endTokenPos < 0)
+                    return s;
                 return s.Remove(startTokenPos, endTokenPos + endToken.Length - startTokenPos);
             }
             else
@@ -477,6 +481,8 @@ namespace winmo_hyves
             if (startTokenPos >= 0)
             {
                 int endTokenPos = s.IndexOf(endToken, startTokenPos);
+                if (endTokenPos < 0)
+                    return s.Remove(startTokenPos, startToken.Length);
                 return s.Remove(startTokenPos, endTokenPos + endToken.Length - startTokenPos);
             }
             else
@@ -493,6 +499,8 @@ namespace winmo_hyves
             if (startTokenPos >= 0)
             {
                 int endTokenPos = s.IndexOf(endToken, startTokenPos);
+                if (endTokenPos < 0)
+                    return s.Remove(startTokenPos, startToken.Length);
                 return s.Remove(startTokenPos, endTokenPos + endToken.Length - startTokenPos);
             }
             else
@@ -509,6 +517,8 @@ namespace winmo_hyves
             if (startTokenPos >= 0)
             {
                 int endTokenPos = s.IndexOf(endToken, startTokenPos);
+                if (endTokenPos < 0)
+                    return s;
                 return s.Remove(startTokenPos, endTokenPos + endToken.Length - startTokenPos);
             }
             else
@@ -524,6 +534,8 @@ namespace winmo_hyves
             if (startTokenPos >= 0)
             {
                 int endTokenPos = s.IndexOf(endToken, startTokenPos);
+                if (endTokenPos < 0)
+                    return s.Remove(startTokenPos, startToken.Length);
                 return s.Remove(startTokenPos, endTokenPos + endToken.Length - startTokenPos);
             }
             else
@@ -540,6 +552,8 @@ namespace winmo_hyves
             if (startTokenPos >= 0)
             {
                 int endTokenPos = s.IndexOf(endToken, startTokenPos);
+                if (endTokenPos < 0)
+                    return s;
                 return s.Remove(startTokenPos, endTokenPos + endToken.Length - startTokenPos);
             }
             else
@@ -556,6 +570,8 @@ namespace winmo_hyves
             if (startTokenPos >= 0)
             {
                 int endTokenPos = s.IndexOf(endToken, startTokenPos);
+                if (endTokenPos < 0)
+                    return s;
                 return s.Remove(startTokenPos, endTokenPos + endToken.Length - startTokenPos);
             }
             else
@@ -572,6 +588,8 @@ namespace winmo_hyves
             if (startTokenPos >= 0)
             {
                 int endTokenPos = s.IndexOf(endToken, startTokenPos);
+                if (endTokenPos < 0)
+                    return s;
                 return s.Remove(startTokenPos, endTokenPos + endToken.Length - startTokenPos);
             }
             else
@@ -588,6 +606,8 @@ namespace winmo_hyves
             if (startTokenPos >= 0)
             {
                 int endTokenPos = s.IndexOf(endToken, startTokenPos);
+                if (endTokenPos < 0)
+                    return s;
                 return s.Remove(startTokenPos, endTokenPos + endToken.Length - startTokenPos);
             }
             else
@@ -617,6 +637,8 @@ namespace winmo_hyves
             int startTokenPos = s.IndexOf(startToken);
             int startUrlPos = startTokenPos + startToken.Length;
             int endUrlPos = s.IndexOf("[/url]", startUrlPos);
+            if (endUrlPos < 0)
+                endUrlPos = s.Length;
             return s.Substring(startUrlPos, endUrlPos - startUrlPos);
         }
 
@@ -1008,7 +1030,7 @@ namespace winmo_hyves
                 HttpWebResponse response = (HttpWebResponse)request.GetResponse();
                 Stream responseStream = uncompressResponse(response);
 
-                StreamReader responseStreamReader = new StreamReader(responseStream, Encoding.Default);
+                StreamReader responseStreamReader = new StreamReader(responseStream, Encoding.UTF8);
                 ResponseString = responseStreamReader.ReadToEnd();
 
                 response.Close();
@@ -1528,36 +1550,44 @@ namespace winmo_hyves
 
             System.Windows.Forms.Application.DoEvents();
             
-            System.Net.HttpWebRequest webRequest = System.Net.WebRequest.Create(((Sender as SensePanelItem).Tag).ToString()) as HttpWebRequest;
-            webRequest.Accept = "*/*";
-            webRequest.ProtocolVersion = HttpVersion.Version10;
-            webRequest.Headers.Add("Accept-Encoding", "gzip, deflate");
-            webRequest.Headers.Add("Accept-Language", "en-us");
-            webRequest.Headers.Add("UA-color", "color16");
-            webRequest.Headers.Add("UA-CPU", "ARM");
-            webRequest.Headers.Add("UA-OS", "Windows CE (Pocket PC) - Version 5.2");
-            webRequest.Headers.Add("UA-pixels", "480x800");
-            webRequest.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; Windows Phone 6.5)";
-            webRequest.ProtocolVersion = HttpVersion.Version10;
-
-
-            HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
-            Stream responseStream = webResponse.GetResponseStream();
-            
-            System.Drawing.Image realAvatarImage = new Bitmap(responseStream);
-            responseStream.Close();
-            webResponse.Close();
-
-            Image resizedAvatarImage = new Bitmap(realAvatarImage.Width, realAvatarImage.Height);
-
-            using (Graphics g = Graphics.FromImage(resizedAvatarImage))
+            try
             {
-                g.Clear(Color.Violet);
-                g.DrawImage(realAvatarImage, new Rectangle(-1, -1, realAvatarImage.Width, realAvatarImage.Height),
-                     new Rectangle(0, 0, realAvatarImage.Width, realAvatarImage.Height), GraphicsUnit.Pixel);
+                System.Net.HttpWebRequest webRequest = System.Net.WebRequest.Create(((Sender as SensePanelItem).Tag).ToString()) as HttpWebRequest;
+                webRequest.Accept = "*/*";
+                webRequest.ProtocolVersion = HttpVersion.Version10;
+                webRequest.Headers.Add("Accept-Encoding", "gzip, deflate");
+                webRequest.Headers.Add("Accept-Language", "en-us");
+                webRequest.Headers.Add("UA-color", "color16");
+                webRequest.Headers.Add("UA-CPU", "ARM");
+                webRequest.Headers.Add("UA-OS", "Windows CE (Pocket PC) - Version 5.2");
+                webRequest.Headers.Add("UA-pixels", "480x800");
+                webRequest.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; Windows Phone 6.5)";
+                webRequest.ProtocolVersion = HttpVersion.Version10;
 
+
+                HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
+                Stream responseStream = webResponse.GetResponseStream();
+            
+                System.Drawing.Image realAvatarImage = new Bitmap(responseStream);
+                responseStream.Close();
+                webResponse.Close();
+
+                Image resizedAvatarImage = new Bitmap(realAvatarImage.Width, realAvatarImage.Height);
+
+                using (Graphics g = Graphics.FromImage(resizedAvatarImage))
+                {
+                    g.Clear(Color.Violet);
+                    g.DrawImage(realAvatarImage, new Rectangle(-1, -1, realAvatarImage.Width, realAvatarImage.Height),
+                         new Rectangle(0, 0, realAvatarImage.Width, realAvatarImage.Height), GraphicsUnit.Pixel);
+
+                }
+                realAvatarImage.Dispose();
+                (Sender as SensePanelItem).Thumbnail = resizedAvatarImage;
             }
-            (Sender as SensePanelItem).Thumbnail = resizedAvatarImage;
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message.ToString() + " (Code:C1)");
+            }
 
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             System.Windows.Forms.Application.DoEvents();
@@ -1579,36 +1609,44 @@ namespace winmo_hyves
 
             System.Windows.Forms.Application.DoEvents();
 
-            System.Net.HttpWebRequest webRequest = System.Net.WebRequest.Create(((Sender as SensePanelItem).Tag).ToString()) as HttpWebRequest;
-            webRequest.Accept = "*/*";
-            webRequest.ProtocolVersion = HttpVersion.Version10;
-            webRequest.Headers.Add("Accept-Encoding", "gzip, deflate");
-            webRequest.Headers.Add("Accept-Language", "en-us");
-            webRequest.Headers.Add("UA-color", "color16");
-            webRequest.Headers.Add("UA-CPU", "ARM");
-            webRequest.Headers.Add("UA-OS", "Windows CE (Pocket PC) - Version 5.2");
-            webRequest.Headers.Add("UA-pixels", "480x800");
-            webRequest.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; Windows Phone 6.5)";
-            webRequest.ProtocolVersion = HttpVersion.Version10;
-
-
-            HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
-            Stream responseStream = webResponse.GetResponseStream();
-
-            System.Drawing.Image realAvatarImage = new Bitmap(responseStream);
-            responseStream.Close();
-            webResponse.Close();
-
-            Image resizedAvatarImage = new Bitmap(realAvatarImage.Width, realAvatarImage.Height);
-
-            using (Graphics g = Graphics.FromImage(resizedAvatarImage))
+            try
             {
-                g.Clear(Color.Violet);
-                g.DrawImage(realAvatarImage, new Rectangle(-1, -1, realAvatarImage.Width, realAvatarImage.Height),
-                     new Rectangle(0, 0, realAvatarImage.Width, realAvatarImage.Height), GraphicsUnit.Pixel);
+                System.Net.HttpWebRequest webRequest = System.Net.WebRequest.Create(((Sender as SensePanelItem).Tag).ToString()) as HttpWebRequest;
+                webRequest.Accept = "*/*";
+                webRequest.ProtocolVersion = HttpVersion.Version10;
+                webRequest.Headers.Add("Accept-Encoding", "gzip, deflate");
+                webRequest.Headers.Add("Accept-Language", "en-us");
+                webRequest.Headers.Add("UA-color", "color16");
+                webRequest.Headers.Add("UA-CPU", "ARM");
+                webRequest.Headers.Add("UA-OS", "Windows CE (Pocket PC) - Version 5.2");
+                webRequest.Headers.Add("UA-pixels", "480x800");
+                webRequest.UserAgent = "Mozilla/4.0 (compatible; MSIE 6.0; Windows NT 5.1; Windows Phone 6.5)";
+                webRequest.ProtocolVersion = HttpVersion.Version10;
 
+
+                HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
+                Stream responseStream = webResponse.GetResponseStream();
+
+                System.Drawing.Image realAvatarImage = new Bitmap(responseStream);
+                responseStream.Close();
+                webResponse.Close();
+
+                Image resizedAvatarImage = new Bitmap(realAvatarImage.Width, realAvatarImage.Height);
+
+                using (Graphics g = Graphics.FromImage(resizedAvatarImage))
+                {
+                    g.Clear(Color.Violet);
+                    g.DrawImage(realAvatarImage, new Rectangle(-1, -1, realAvatarImage.Width, realAvatarImage.Height),
+                         new Rectangle(0, 0, realAvatarImage.Width, realAvatarImage.Height), GraphicsUnit.Pixel);
+
+                }
+                realAvatarImage.Dispose();
+                (Sender as SensePanelItem).Thumbnail = resizedAvatarImage;
             }
-            (Sender as SensePanelItem).Thumbnail = resizedAvatarImage;
+            catch (Exception e)
+            {
+                MessageBox.Show(e.Message.ToString() + " (Code:H2)");
+            }
 
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
             System.Windows.Forms.Application.DoEvents();
@@ -2114,14 +2152,14 @@ namespace winmo_hyves
 
             profile_page.Children.Add(new SensePanelDividerItem("Divider4", "Land"));
             SensePanelItem landnaam = new SensePanelItem();
-            landnaam.PrimaryText = myMind;
+            landnaam.PrimaryText = countryname;
             landnaam.ButtonAnimation = false;
             profile_page.Children.Add(landnaam);
 
-            if (aboutme != "")
+            if (cityname != "")
             {
                 SensePanelItem steden = new SensePanelItem();
-                steden.PrimaryText = aboutme;
+                steden.PrimaryText = cityname;
                 steden.ButtonAnimation = false;
                 profile_page.Children.Add(new SensePanelDividerItem("Divider3", "Stad"));
                 profile_page.Children.Add(steden);

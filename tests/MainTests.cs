@@ -30,11 +30,25 @@ namespace winmo_hyves.Tests
         }
 
         [Test]
+        public void ATapWithoutNetworkShowsACodeAndStillTheMenu()
+        {
+            StartLoggedIn();
+            Open("Pings");
+            ContextMenu menu = Field<ContextMenu>(main, "contextMenu1");
+            int popups = 0;
+            Ui(() => { menu.Popup += delegate { popups++; }; return 0; });
+            api.Stop();
+            Tap(List(main), Item(main, "Sanne"));
+            StringAssert.EndsWith("(Code:C1)", CloseMessage(main));
+            WaitFor("the menu", () => popups > 0 ? menu : null);
+        }
+
+        [Test]
         public void ScrapsHideGadgetsAndMedia()
         {
             StartLoggedIn();
             Assert.AreEqual(new[] { "Klaas|Leuk je gisteren weer te zien, tot snel!", "Anouk|[Gadget cannot be displayed]Kijk deze gadget ",
-                "Sanne|[Media cannot be displayed]Mooie foto  van Texel!" }, Texts(Open("Scraps")));
+                "Sanne|[Media cannot be displayed]Mooie foto  van Texel!", "Bram|Welke [gadget] gebruik jij voor het weer?" }, Texts(Open("Scraps")));
         }
 
         [Test]
@@ -43,7 +57,8 @@ namespace winmo_hyves.Tests
             StartLoggedIn();
             Assert.AreEqual(new[] { "Anouk|heeft nieuwe fotos geplaatst in de album Zomer 2010", "Anouk|is nu vrienden met Sanne", "Anouk|[Blog not supported yet.]",
                 "Sanne|Blij @ Thuis", "Sanne|is lid geworden van Ajax supporters", "Sanne|is in de hangout: Cafe de Zaak",
-                "Klaas|gaat naar het event: Koninginnedag", "Klaas|heeft gereageerd op een foto van Jan", "Klaas|[Gadget cannot be displayed.]" }, Texts(Open("Buzz")));
+                "Klaas|gaat naar het event: Koninginnedag", "Klaas|heeft gereageerd op een foto van Jan", "Klaas|[Gadget cannot be displayed.]",
+                "Bram|Balen @ Werk :-", "Bram|Een tip van Bram" }, Texts(Open("Buzz")));
         }
 
         [Test]
@@ -61,6 +76,9 @@ namespace winmo_hyves.Tests
             SensePanelItem hub = Item(main, "Ajax supporters");
             Tap(List(main), hub);
             WaitFor("the hub's picture", () => Ui(() => hub.Thumbnail));
+            api.Stop();
+            Tap(List(main), hub);
+            StringAssert.EndsWith("(Code:H2)", CloseMessage(main));
         }
 
         [Test]

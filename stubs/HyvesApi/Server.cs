@@ -419,15 +419,15 @@ namespace HyvesApi
                 "url", "", "firstname", user.GetAttribute("firstname"), "lastname", user.GetAttribute("lastname"),
                 "gender", "", "mobileurl", "", "friendscount", user.SelectNodes("friend").Count.ToString());
             Add(result.AppendChild(doc.CreateElement("birthday")) as XmlElement, "day", birthday[0], "month", birthday.Length > 2 ? birthday[1] : "", "year", birthday.Length > 2 ? birthday[2] : "");
-            Add(result, "age", user.GetAttribute("age"), "relationtype", "", "usertypes", "", "friendssince", friendSince, "onmymind", "",
-                "scrapscount", user.SelectNodes("scrap").Count.ToString(), "created", user.GetAttribute("created"), "respectscount", "0", "testimonialscount", "0",
-                "country", user.GetAttribute("country"), "city", user.GetAttribute("city"));
+            Add(result, "age", user.GetAttribute("age"), "relationtype", "", "usertypes", "", "friendssince", friendSince,
+                "scrapscount", user.SelectNodes("scrap").Count.ToString(), "testimonialscount", "0", "created", user.GetAttribute("created"), "respectscount", "0",
+                "commentscount", "0", "onmymind", user.GetAttribute("onmymind"), "aboutme", "");
             result.AppendChild(Media(doc, "profilepicture", id, user.GetAttribute("firstname"), "user" + id));
             XmlElement whitespaces = (XmlElement)result.AppendChild(doc.CreateElement("whitespaces"));
             foreach (XmlElement whitespace in user.SelectNodes("whitespace"))
                 whitespaces.AppendChild(Element(doc, "whitespace", "title", whitespace.GetAttribute("title"), "body", whitespace.GetAttribute("body")));
-            return Add(result, "aboutme", "", "tags", "", "countryname", user.GetAttribute("country"), "cityname", user.GetAttribute("city"),
-                "geolocation", "", "commentscount", "0", "profilevisible", "true", "viewscount", user.GetAttribute("views"));
+            return Add(result, "tags", "", "geolocation", "", "countryname", user.GetAttribute("country"), "cityname", user.GetAttribute("city"),
+                "profilevisible", "true", "scrapsvisible", "true", "fancylayouttag", "", "viewscount", user.GetAttribute("views"));
         }
 
         // A media element: its 13th child (square_extralarge) has the picture URL as its 3rd child.
