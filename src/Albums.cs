@@ -49,7 +49,7 @@ namespace winmo_hyves
 
         private void OnClickGeneric_albums(object Sender)
         {
-            Media album = new Media(((Sender as SensePanelItem).Tag).ToString());
+            Media album = new Media((Sender as SensePanelItem).Tag.ToString());
             album.Owner = this;
             album.ShowDialog();
         }

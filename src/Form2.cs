@@ -99,7 +99,7 @@ namespace winmo_hyves
         Stream uncompressResponse(HttpWebResponse webResponse)
         {            
             Stream responseStream;
-            responseStream = responseStream = webResponse.GetResponseStream();
+            responseStream = webResponse.GetResponseStream();
             if (webResponse.ContentEncoding.ToLower().Contains("gzip"))
             {
                 responseStream =
@@ -212,7 +212,7 @@ namespace winmo_hyves
                 XmlElement root = xmlDocument.DocumentElement;
                 nodeList = root.GetElementsByTagName("user");
               
-                string pages = ((XmlNode)xmlDocument).SelectSingleNode("users_getFriendsByLoggedinSorted_result/info/totalpages").InnerText;
+                string pages = xmlDocument.SelectSingleNode("users_getFriendsByLoggedinSorted_result/info/totalpages").InnerText;
                 numericUpDown1.Maximum = Convert.ToDecimal(pages);
                
                 senseListControl1.BeginUpdate();

@@ -854,7 +854,7 @@ namespace winmo_hyves
                 String encrypted_token = doc.SelectSingleNode("/config/userinfo/token").InnerText;
                 String encrypted_token_scr = doc.SelectSingleNode("/config/userinfo/token_secret").InnerText;
                 String Passphrase = ConfigPassphrase;
-                userid = doc.SelectSingleNode("/config/userinfo/userid").InnerText; ;
+                userid = doc.SelectSingleNode("/config/userinfo/userid").InnerText;
                 Access_Token = DecryptString(encrypted_token, Passphrase);
                 Access_Token_Secret = DecryptString(encrypted_token_scr, Passphrase);
                 SenseColors.List_Background = Color.FromArgb(255, 255, 255);
@@ -1100,7 +1100,7 @@ namespace winmo_hyves
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message.ToString() + " Code: Ping-1");
+                MessageBox.Show(e.Message + " Code: Ping-1");
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 System.Windows.Forms.Application.DoEvents();
             }
@@ -1252,7 +1252,7 @@ namespace winmo_hyves
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message.ToString() + "Code:scraps-1");
+                MessageBox.Show(e.Message + "Code:scraps-1");
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 System.Windows.Forms.Application.DoEvents();
 
@@ -1506,7 +1506,7 @@ namespace winmo_hyves
             catch (Exception e)
             {
 
-                MessageBox.Show(e.Message.ToString() + "Code:buzz-1");
+                MessageBox.Show(e.Message + "Code:buzz-1");
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 System.Windows.Forms.Application.DoEvents();
             }
@@ -1521,7 +1521,7 @@ namespace winmo_hyves
             Microsoft.Drawing.IImage img;
             System.IO.MemoryStream ms = new System.IO.MemoryStream();
             ms.SetLength(fs.Length);
-            fs.Read(ms.GetBuffer(), (int)0, (int)fs.Length);
+            fs.Read(ms.GetBuffer(), 0, (int)fs.Length);
 
             using (ms)
             {
@@ -1546,13 +1546,13 @@ namespace winmo_hyves
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
             System.Windows.Forms.Application.DoEvents();
 
-            friendUserid = ((((Sender as SensePanelItem).Name).ToString()).Split(new char[] { '-' }))[1];
+            friendUserid = (Sender as SensePanelItem).Name.Split(new char[] { '-' })[1];
 
             System.Windows.Forms.Application.DoEvents();
             
             try
             {
-                System.Net.HttpWebRequest webRequest = System.Net.WebRequest.Create(((Sender as SensePanelItem).Tag).ToString()) as HttpWebRequest;
+                System.Net.HttpWebRequest webRequest = System.Net.WebRequest.Create((Sender as SensePanelItem).Tag.ToString()) as HttpWebRequest;
                 webRequest.Accept = "*/*";
                 webRequest.ProtocolVersion = HttpVersion.Version10;
                 webRequest.Headers.Add("Accept-Encoding", "gzip, deflate");
@@ -1586,7 +1586,7 @@ namespace winmo_hyves
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message.ToString() + " (Code:C1)");
+                MessageBox.Show(e.Message + " (Code:C1)");
             }
 
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -1611,7 +1611,7 @@ namespace winmo_hyves
 
             try
             {
-                System.Net.HttpWebRequest webRequest = System.Net.WebRequest.Create(((Sender as SensePanelItem).Tag).ToString()) as HttpWebRequest;
+                System.Net.HttpWebRequest webRequest = System.Net.WebRequest.Create((Sender as SensePanelItem).Tag.ToString()) as HttpWebRequest;
                 webRequest.Accept = "*/*";
                 webRequest.ProtocolVersion = HttpVersion.Version10;
                 webRequest.Headers.Add("Accept-Encoding", "gzip, deflate");
@@ -1645,7 +1645,7 @@ namespace winmo_hyves
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message.ToString() + " (Code:H2)");
+                MessageBox.Show(e.Message + " (Code:H2)");
             }
 
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -1738,7 +1738,7 @@ namespace winmo_hyves
                     SensePanelItem albumitem = new SensePanelItem();
                     albumitem.PrimaryText = node.ChildNodes.Item(1).InnerText;
                     albumitem.Name = counter.ToString();
-                    albumitem.Tag = (object)node.ChildNodes.Item(0).InnerText;
+                    albumitem.Tag = node.ChildNodes.Item(0).InnerText;
                     albumitem.ButtonAnimation = true;
 
                     albumitem.Thumbnail = global::winmo_hyves.Properties.Resources.album_icon;
@@ -1756,7 +1756,7 @@ namespace winmo_hyves
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message.ToString() + "(Code:A1)");
+                MessageBox.Show(e.Message + "(Code:A1)");
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 System.Windows.Forms.Application.DoEvents();
 
@@ -1765,7 +1765,7 @@ namespace winmo_hyves
 
         private void OnClickGeneric_albums(object Sender)
         {
-            String nameArgs = ((Sender as SensePanelItem).Tag).ToString();
+            String nameArgs = (Sender as SensePanelItem).Tag.ToString();
             panel3.Visible = true;
             System.Windows.Forms.Application.DoEvents();
 
@@ -1912,7 +1912,7 @@ namespace winmo_hyves
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message.ToString() + "Code:W-1");
+                MessageBox.Show(e.Message + "Code:W-1");
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 System.Windows.Forms.Application.DoEvents();
 
@@ -1996,7 +1996,7 @@ namespace winmo_hyves
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message.ToString() + "Code:www-1");
+                MessageBox.Show(e.Message + "Code:www-1");
 
             }
             System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
@@ -2107,7 +2107,7 @@ namespace winmo_hyves
             }
             catch (Exception e)
             {
-                MessageBox.Show(e.Message.ToString() + " (Code:P1)");
+                MessageBox.Show(e.Message + " (Code:P1)");
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 System.Windows.Forms.Application.DoEvents();
 
@@ -2291,7 +2291,7 @@ namespace winmo_hyves
                     hub.PrimaryTextLineHeight = SenseFont.PanelTextLineHeight.ForceItemHeight;
                     hub.PrimaryTextAlignment = SenseFont.PanelTextAlignment.Center;
                     hub.ButtonAnimation = true;
-                    hub.Tag = (object)node.ChildNodes.Item(10).ChildNodes.Item(12).ChildNodes.Item(2).InnerText;
+                    hub.Tag = node.ChildNodes.Item(10).ChildNodes.Item(12).ChildNodes.Item(2).InnerText;
                     hub.OnClick += new SensePanelItem.ClickEventHandler(this.OnClickGeneric_hyves);
                     hub.Height = 135;
                     hyves.Children.Add(hub);
@@ -2306,7 +2306,7 @@ namespace winmo_hyves
             catch (Exception e)
             {
 
-                MessageBox.Show(e.Message.ToString() + " (Code:H1)");
+                MessageBox.Show(e.Message + " (Code:H1)");
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
                 System.Windows.Forms.Application.DoEvents();
 
@@ -2496,7 +2496,7 @@ namespace winmo_hyves
                 return;
             }
 
-            switch ((Sender as StedySoft.SenseSDK.SensePanelMoreItem).PrimaryText)
+            switch (item.PrimaryText)
             {
                 case "Pings":
                     thrillMe();
