@@ -853,10 +853,9 @@ namespace winmo_hyves
 
                 String encrypted_token = doc.SelectSingleNode("/config/userinfo/token").InnerText;
                 String encrypted_token_scr = doc.SelectSingleNode("/config/userinfo/token_secret").InnerText;
-                String Passphrase = ConfigPassphrase;
                 userid = doc.SelectSingleNode("/config/userinfo/userid").InnerText;
-                Access_Token = DecryptString(encrypted_token, Passphrase);
-                Access_Token_Secret = DecryptString(encrypted_token_scr, Passphrase);
+                Access_Token = DecryptString(encrypted_token, ConfigPassphrase);
+                Access_Token_Secret = DecryptString(encrypted_token_scr, ConfigPassphrase);
                 SenseColors.List_Background = Color.FromArgb(255, 255, 255);
 
                 //Beginning all the Items with icons and text
@@ -2021,8 +2020,7 @@ namespace winmo_hyves
 
 
             HttpWebResponse webResponse = (HttpWebResponse)webRequest.GetResponse();
-            Stream responseStream = webResponse.GetResponseStream();
-            responseStream = uncompressResponse(webResponse);
+            Stream responseStream = uncompressResponse(webResponse);
             System.Drawing.Image realAvatarImage = new Bitmap(responseStream);
 
 
