@@ -236,7 +236,7 @@ namespace winmo_hyves
                 friendButton.PrimaryTextAlignment = SenseFont.PanelTextAlignment.Center;
                 friendButton.SecondaryText = friendSince;
                 friendButton.Tag = node.ChildNodes.Item(0).InnerText;
-                friendButton.OnClick += new SensePanelItem.ClickEventHandler(OnClickGeneric_albums);
+                friendButton.OnClick += new SensePanelItem.ClickEventHandler(OnClickGeneric_friend);
                 senseListControl1.AddItem(friendButton);
 		        number++;
 	      	}
@@ -286,13 +286,13 @@ namespace winmo_hyves
             getFriends();
         }
 
-        private void OnClickGeneric_albums(object Sender)
+        private void OnClickGeneric_friend(object Sender)
         {
             friendUserid = (Sender as SensePanelItem).Tag.ToString();
-            Led led3 = new Led();
-            led3.SetLedStatus(1, Led.LedState.On);
+            Led notificationLed = new Led();
+            notificationLed.SetLedStatus(1, Led.LedState.On);
             Thread.Sleep(50);
-            led3.SetLedStatus(1, Led.LedState.Off);
+            notificationLed.SetLedStatus(1, Led.LedState.Off);
             contextMenu1.Show(senseListControl1, new Point());
               
         }

@@ -1037,11 +1037,11 @@ namespace winmo_hyves
 
                 mainScreenInfo = new XmlDocument();
                 mainScreenInfo.LoadXml(ResponseString);
-                XmlElement root2 = mainScreenInfo.DocumentElement;
+                XmlElement root = mainScreenInfo.DocumentElement;
 
 
-                XmlNodeList nodeList = root2.GetElementsByTagName("ping");
-                XmlNodeList nodeList2 = root2.GetElementsByTagName("user");
+                XmlNodeList nodeList = root.GetElementsByTagName("ping");
+                XmlNodeList nodeList2 = root.GetElementsByTagName("user");
 
                 int counter = 0;
                 foreach (XmlNode node in nodeList)
@@ -2116,30 +2116,30 @@ namespace winmo_hyves
         // Shows a user's profile (the user element in root) in the children of profile_page.
         public static void showUserInfo(XmlElement root, SensePanelMoreItem profile_page)
         {
-            XmlNode nodeList = root.SelectSingleNode("user");
+            XmlNode user = root.SelectSingleNode("user");
             XmlNodeList whitespaces = root.GetElementsByTagName("whitespace");
 
-            String username = nodeList.ChildNodes.Item(3).InnerText;
-            String profilePicture = nodeList.ChildNodes.Item(9).InnerText;
-            String myMind = nodeList.ChildNodes.Item(18).InnerText;
-            String transparantPicture = nodeList.ChildNodes.Item(20).ChildNodes.Item(12).ChildNodes.Item(2).InnerText;
-            String cityname = nodeList.ChildNodes.Item(25).InnerText;
-            String usertypes = nodeList.ChildNodes.Item(29).InnerText;
-            String countryname = nodeList.ChildNodes.Item(24).InnerText;
-            String birthdayyear = nodeList.ChildNodes.Item(8).ChildNodes.Item(2).InnerText;
-            String birthdaymonth = nodeList.ChildNodes.Item(8).ChildNodes.Item(1).InnerText;
-            String birthdayday = nodeList.ChildNodes.Item(8).ChildNodes.Item(0).InnerText;
-            String createdateDateTimeString = nodeList.ChildNodes.Item(15).InnerText;
+            String username = user.ChildNodes.Item(3).InnerText;
+            String age = user.ChildNodes.Item(9).InnerText;
+            String myMind = user.ChildNodes.Item(18).InnerText;
+            String transparantPicture = user.ChildNodes.Item(20).ChildNodes.Item(12).ChildNodes.Item(2).InnerText;
+            String cityname = user.ChildNodes.Item(25).InnerText;
+            String viewscount = user.ChildNodes.Item(29).InnerText;
+            String countryname = user.ChildNodes.Item(24).InnerText;
+            String birthdayyear = user.ChildNodes.Item(8).ChildNodes.Item(2).InnerText;
+            String birthdaymonth = user.ChildNodes.Item(8).ChildNodes.Item(1).InnerText;
+            String birthdayday = user.ChildNodes.Item(8).ChildNodes.Item(0).InnerText;
+            String createdateDateTimeString = user.ChildNodes.Item(15).InnerText;
             System.DateTime asDateTime;
             DateTime dt = new System.DateTime(1970, 1, 1);
             asDateTime = dt.AddSeconds(double.Parse(createdateDateTimeString));
 
             createdateDateTimeString = "Hyver sinds: " + asDateTime.Day.ToString() + "-" + asDateTime.Month.ToString() + "-" + asDateTime.Year.ToString();
 
-            String aboutme = nodeList.ChildNodes.Item(19).InnerText;
+            String aboutme = user.ChildNodes.Item(19).InnerText;
 
             SensePanelItem userpic = new SensePanelItem();
-            userpic.PrimaryText = username + " (" + profilePicture + ")";
+            userpic.PrimaryText = username + " (" + age + ")";
 
             userpic.Thumbnail = improveImage(getImage(transparantPicture));
             userpic.ButtonAnimation = false;
@@ -2165,7 +2165,7 @@ namespace winmo_hyves
             profile_page.Children.Add(new SensePanelDividerItem("Divider3", "Views"));
 
             SensePanelItem viewsitem = new SensePanelItem();
-            viewsitem.PrimaryText = usertypes + "x bekeken.";
+            viewsitem.PrimaryText = viewscount + "x bekeken.";
             viewsitem.ButtonAnimation = false;
             profile_page.Children.Add(viewsitem);
 
