@@ -1010,7 +1010,7 @@ namespace winmo_hyves
 
             oAuthSettings.Add("oauth_signature=" + escaped_oauth_signature);
 
-            // #d. Start building the URI.
+            // Start building the URI.
 
             String uri = baseURL + "?" + String.Join("&", oAuthSettings.ToArray());
 
@@ -1152,7 +1152,7 @@ namespace winmo_hyves
 
             oAuthSettings.Add("oauth_signature=" + escaped_oauth_signature);
 
-            // #d. Start building the URI.
+            // Start building the URI.
 
             String uri = baseURL + "?" + String.Join("&", oAuthSettings.ToArray());
             // Create a trust manager.
@@ -1304,7 +1304,7 @@ namespace winmo_hyves
 
             oAuthSettings.Add("oauth_signature=" + escaped_oauth_signature);
 
-            // #d. Start building the URI.
+            // Start building the URI.
 
             String uri = baseURL + "?" + String.Join("&", oAuthSettings.ToArray());
 
@@ -1696,7 +1696,7 @@ namespace winmo_hyves
 
             oAuthSettings.Add("oauth_signature=" + escaped_oauth_signature);
 
-            // #d. Start building the URI.
+            // Start building the URI.
 
             String uri = baseURL + "?" + String.Join("&", oAuthSettings.ToArray());
             // Create a trust manager.
@@ -1835,7 +1835,7 @@ namespace winmo_hyves
 
             oAuthSettings.Add("oauth_signature=" + escaped_oauth_signature);
 
-            // #d. Start building the URI.
+            // Start building the URI.
 
             String uri = baseURL + "?" + String.Join("&", oAuthSettings.ToArray());
             // Create a trust manager.
@@ -1970,7 +1970,7 @@ namespace winmo_hyves
 
             oAuthSettings.Add("oauth_signature=" + escaped_oauth_signature);
 
-            // #d. Start building the URI.
+            // Start building the URI.
 
             String uri = baseURL + "?" + String.Join("&", oAuthSettings.ToArray());
             // Create a trust manager.
@@ -2072,7 +2072,7 @@ namespace winmo_hyves
 
             oAuthSettings.Add("oauth_signature=" + escaped_oauth_signature);
 
-            // #d. Start building the URI.
+            // Start building the URI.
 
             String uri = baseURL + "?" + String.Join("&", oAuthSettings.ToArray());
             // Create a trust manager.
@@ -2249,7 +2249,7 @@ namespace winmo_hyves
 
             oAuthSettings.Add("oauth_signature=" + escaped_oauth_signature);
 
-            // #d. Start building the URI.
+            // Start building the URI.
 
             String uri = baseURL + "?" + String.Join("&", oAuthSettings.ToArray());
 
